@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class OfflineGameSettings : MonoBehaviour 
+{
+    public static int availableStages = 4;
+}
