@@ -619,7 +619,7 @@ public class EndSequence : MonoBehaviour
 	
 	public void OnButtonNext()
 	{
-		if (SectionMainmenu.GetSelectedRacingType == SectionMainmenu.MainmenuButtons.Arcade || SectionMainmenu.GetSelectedRacingType == SectionMainmenu.MainmenuButtons.Training)
+		if (SectionMainmenu.GetSelectedRacingType == SectionMainmenu.MainmenuButtons.FastRace || SectionMainmenu.GetSelectedRacingType == SectionMainmenu.MainmenuButtons.Training)
 		{
 			GOActivator.SetActiveRecursively(screenFinish, false);
 			GOActivator.SetActiveRecursively(screenStageFinished, false);

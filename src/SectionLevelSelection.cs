@@ -122,7 +122,7 @@ public class SectionLevelSelection : MonoBehaviour
     {
         if (levelSelectionType == SectionMainmenu.MainmenuButtons.Career)
             labelTopText.text = LocaCodes.Get(LocaCodes.LEVELSELECTION_TOP_CAREER);
-        else if (levelSelectionType == SectionMainmenu.MainmenuButtons.FastestLap)
+        else if (levelSelectionType == SectionMainmenu.MainmenuButtons.FastRace)
             labelTopText.text = LocaCodes.Get(LocaCodes.LEVELSELECTION_TOP_RACE);
 
         float offsetX = 145.0f;

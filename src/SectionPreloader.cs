@@ -13,7 +13,7 @@ public class SectionPreloader
 
     public enum GameVersion
     {
-        Local,
+        Offline,
         Online,
         IPad,
         IPhone,

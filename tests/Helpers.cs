@@ -1,0 +1,62 @@
+using System;
+using StandIn;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>Each test starts from an empty engine and ends with no exception thrown in a script.</summary>
+public abstract class EngineTest : IDisposable
+{
+    protected EngineTest()
+    {
+        EngineHost.Reset();
+    }
+
+    public virtual void Dispose()
+    {
+        Assert.Empty(EngineHost.exceptions);
+    }
+
+    /// <summary>An object named name under parent (or at the root).</summary>
+    protected static GameObject Make(string name, GameObject parent = null)
+    {
+        GameObject go = new GameObject(name);
+        if (parent != null) go.transform.parent = parent.transform;
+        return go;
+    }
+
+    protected static T Make<T>(string name, GameObject parent = null) where T : Component
+    {
+        return Make(name, parent).AddComponent<T>();
+    }
+
+    /// <summary>The objects along path, made where missing, below root.</summary>
+    protected static GameObject Path(GameObject root, string path)
+    {
+        GameObject current = root;
+        foreach (string part in path.Split('/'))
+        {
+            Transform child = current.transform.FindChild(part);
+            current = child != null ? child.gameObject : Make(part, current);
+        }
+        return current;
+    }
+
+    protected static T Path<T>(GameObject root, string path) where T : Component
+    {
+        GameObject go = Path(root, path);
+        T existing = go.GetComponent<T>();
+        return existing != null ? existing : go.AddComponent<T>();
+    }
+}
+
+/// <summary>Counts the activation messages it gets.</summary>
+public class Probe : MonoBehaviour
+{
+    public int enables;
+    public int disables;
+
+    void OnEnable() { enables++; }
+    void OnDisable() { disables++; }
+}
