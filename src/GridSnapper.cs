@@ -110,6 +110,6 @@ public class GridSnapper : MonoBehaviour {
 	}
 
 	public int GetChoosenCellNr (){
-        return 2;
+        return Mathf.RoundToInt(-springTarget / cellWidth);
 	}
 }

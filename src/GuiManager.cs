@@ -199,6 +199,7 @@ public class GuiManager : MonoBehaviour
       this.sectionPreloader.ParseInputData(this);
     }
 
+    StartMainMenu(true, this.sectionPreloader.GetTraktorsAvailableInGame());
     StartGuiManager();
 
     // hide tooltips

@@ -476,10 +476,10 @@ public class SectionOptions : MonoBehaviour
 			currentLabelBonus.transform.localPosition = new Vector3(this.labelLevelBonus.transform.localPosition.x, this.labelLevelBonus.transform.localPosition.y - 25 * i, this.labelLevelBonus.transform.localPosition.z);
 			currentLabelBonus.transform.localScale = this.labelLevelBonus.transform.localScale;
 			UILabel userLabelBonus = currentLabelBonus.GetComponent<UILabel>();
-			if(PlayerPrefs.GetFloat(UserDataSynchronizer.playerPrefNameScoreStage.Replace("%1", (i+1).ToString()) + "BONUS") == 0)
+			if(PlayerPrefs.GetInt(UserDataSynchronizer.playerPrefNameScoreStage.Replace("%1", (i+1).ToString()) + "BONUS") == 0)
 				userLabelBonus.text = "-";
 			else
-				userLabelBonus.text =  PlayerPrefs.GetFloat(UserDataSynchronizer.playerPrefNameScoreStage.Replace("%1", (i+1).ToString()) + "BONUS").ToString();
+				userLabelBonus.text =  PlayerPrefs.GetInt(UserDataSynchronizer.playerPrefNameScoreStage.Replace("%1", (i+1).ToString()) + "BONUS").ToString();
 			
 			// create stage labels
 			GameObject currentLabelStage = Instantiate(this.labelStage.gameObject) as GameObject;

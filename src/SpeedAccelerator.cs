@@ -279,9 +279,11 @@ public class SpeedAccelerator : MonoBehaviour
 
 	public void ActivateLoadingScreen()
 	{
+		GOActivator.SetActiveRecursively(transform.FindChild("anchor_bottom_right/loading_screen").gameObject, true);
 	}
 	
 	public void DeactivateLoadingScreen()
 	{
+		GOActivator.SetActiveRecursively(transform.FindChild("anchor_bottom_right/loading_screen").gameObject, false);
 	}
 }
