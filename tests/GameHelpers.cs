@@ -83,7 +83,7 @@ public abstract class GameTest : EngineTest
         return input;
     }
 
-    /// <summary>The main menu of the example, with the options and level selection filled in.</summary>
+    /// <summary>The main menu of the example, with the options and level selection filled in, after its first frame.</summary>
     protected static GameObject MainMenu(string parameters = "")
     {
         EngineHost.srcValue = parameters;
@@ -94,6 +94,7 @@ public abstract class GameTest : EngineTest
             FillOptions(mainMenu.transform.FindChild("root/camera/anchor/panel_options").GetComponent<SectionOptions>());
             FillLevelSelection(mainMenu.transform.FindChild("root/camera/anchor/level_selection").GetComponent<SectionLevelSelection>());
         });
+        EngineHost.Frame();
         return mainMenu;
     }
 

@@ -15,7 +15,7 @@ public class UserDataTests : GameTest
 
     SectionOptions OpenOptions(GameObject mainMenu)
     {
-        EngineHost.Frames(2);
+        EngineHost.Frame();
         Menu(mainMenu).StartOptions(false);
         return Options(mainMenu);
     }
