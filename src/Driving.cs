@@ -208,6 +208,10 @@ public class Driving : MonoBehaviour {
 		
 		yield return new WaitForEndOfFrame();
 		
+		for(int i = 0; i < this.transform.FindChild("main_colliders").childCount;++i){
+			this.boxColliders.Add(this.transform.FindChild("main_colliders").GetChild(i).gameObject.GetComponent<BoxCollider>());
+		}
+		
 		if(this.physicMaterialCar != null){
 			
 			foreach(BoxCollider bColl in this.boxColliders){
@@ -263,10 +267,6 @@ public class Driving : MonoBehaviour {
 		Vector3 com = new Vector3(0,0,-0.48f);
 		
 		this.rigidbody.centerOfMass = com;
-		
-		for(int i = 0; i < this.transform.FindChild("main_colliders").childCount;++i){
-			this.boxColliders.Add(this.transform.FindChild("main_colliders").GetChild(i).gameObject.GetComponent<BoxCollider>());
-		}
 		
 		if(LevelManager.SelectedLevelNr == 4)
 			this.isBonuslevel = true;
