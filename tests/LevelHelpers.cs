@@ -155,6 +155,36 @@ public abstract class LevelTest : GameTest
         return manager;
     }
 
+    /// <summary>The level test scene: every level of stage_N active until LevelManagerTestscene picks one.</summary>
+    protected static LevelManagerTestscene TestScene(int stageNr, int levelNr, int rivals = 2)
+    {
+        SetLevel(stageNr, levelNr);
+        GameObject stage = Stage(stageNr, rivals);
+        LevelManagerTestscene testScene = null;
+        EngineHost.Build(() =>
+        {
+            for (int i = 0; i < 4; i++) stage.transform.GetChild(i).gameObject.SetActive(true);
+            testScene = Make<LevelManagerTestscene>("level_manager_testscene");
+            testScene.stagelevels = stage;
+            Make<Camera>("camera", testScene.gameObject);
+        });
+        return testScene;
+    }
+
+    /// <summary>A data folder whose Resources hold blank pictures at the paths given.</summary>
+    protected static string DataWith(params string[] pictures)
+    {
+        string data = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "data-" + System.Guid.NewGuid());
+        foreach (string picture in pictures)
+        {
+            string file = System.IO.Path.Combine(data, "Resources", picture + ".png");
+            System.IO.Directory.CreateDirectory(System.IO.Path.GetDirectoryName(file));
+            System.IO.File.WriteAllBytes(file, new byte[1]);
+        }
+        EngineHost.dataPath = data;
+        return data;
+    }
+
     /// <summary>The stage root of a loaded stage.</summary>
     protected static GameObject Loaded(int stageNr)
     {

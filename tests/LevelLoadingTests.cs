@@ -109,16 +109,8 @@ public class LevelLoadingTests : LevelTest
     [Fact]
     public void TheLevelTestSceneActivatesTheSelectedLevel()
     {
-        SetLevel(1, 2);
-        GameObject stage = Stage(1);
-        LevelManagerTestscene testScene = null;
-        EngineHost.Build(() =>
-        {
-            for (int i = 0; i < 4; i++) stage.transform.GetChild(i).gameObject.SetActive(true);
-            testScene = Make<LevelManagerTestscene>("level_manager_testscene");
-            testScene.stagelevels = stage;
-            Make<Camera>("camera", testScene.gameObject);
-        });
+        LevelManagerTestscene testScene = TestScene(1, 2);
+        GameObject stage = testScene.stagelevels;
         GameObject loadingCamera = testScene.transform.FindChild("camera").gameObject;
         Assert.True(EndSequence.startedFromLevelScene);
         EngineHost.Frame();
