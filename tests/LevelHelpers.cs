@@ -100,6 +100,14 @@ public abstract class LevelTest : GameTest
         BonuspointController bonusPoint = bonus.AddComponent<BonuspointController>();
         bonusPoint.defaultMesh = Make("bonus_mesh", meshes);
         bonusPoint.meshes.Add(Make("bonus_mesh_100", meshes));
+        GameObject snow = Path(level, "bonuspoints/row/bonus_2");
+        Make("whiteshine", snow);
+        snow.AddComponent<BoxCollider>().isTrigger = true;
+        snow.AddComponent<ParticleSystem>();
+        BonuspointControllerSnow snowPoint = snow.AddComponent<BonuspointControllerSnow>();
+        snowPoint.points = 100;
+        snowPoint.defaultMesh = bonusPoint.defaultMesh;
+        snowPoint.meshes.Add(bonusPoint.meshes[0]);
         return level;
     }
 
@@ -129,6 +137,8 @@ public abstract class LevelTest : GameTest
         Make("nitro_collected_effect", tractor);
         Make<Camera>("camera_first_person", tractor);
         Path<UILabel>(tractor, "infopad/sprite");
+        Path<CollisionDetectionSensor>(tractor, "sensors/left").gameObject.AddComponent<BoxCollider>().isTrigger = true;
+        Path<CollisionDetectionSensor>(tractor, "sensors/right").gameObject.AddComponent<BoxCollider>().isTrigger = true;
         return tractor;
     }
 
@@ -153,6 +163,28 @@ public abstract class LevelTest : GameTest
             preloader.gameObject.SetActive(false);
         });
         return manager;
+    }
+
+    /// <summary>The menu, the level manager and the stages, with stage_N level_M started from the menu.</summary>
+    protected static GameObject StartLevel(int stageNr, int levelNr, int rivals = 2)
+    {
+        GameObject mainMenu = MainMenu("language=en&firma=fendt");
+        LevelManagerFor(mainMenu);
+        RegisterStages(rivals);
+        GuiManager.Instance.StartLevelPreloader(stageNr, levelNr);
+        Xunit.Assert.True(EngineHost.RunUntil(() => Loaded(stageNr) != null && !mainMenu.activeSelf));
+        return mainMenu;
+    }
+
+    /// <summary>The running level's object at path.</summary>
+    protected static GameObject InLevel(string path)
+    {
+        return GameObject.Find("stage_" + LevelManager.SelectedStageNr + "(Clone)/level_" + LevelManager.SelectedLevelNr).transform.FindChild(path).gameObject;
+    }
+
+    protected static Collider PlayerCollider(int nr = 1)
+    {
+        return Player().transform.FindChild("main_colliders/t_collider" + nr).GetComponent<Collider>();
     }
 
     /// <summary>The level test scene: every level of stage_N active until LevelManagerTestscene picks one.</summary>

@@ -11,11 +11,8 @@ public class LevelLoadingTests : LevelTest
 
     void StartFromMenu(int stageNr, int levelNr)
     {
-        mainMenu = MainMenu("language=en&firma=fendt");
-        manager = LevelManagerFor(mainMenu);
-        RegisterStages();
-        GuiManager.Instance.StartLevelPreloader(stageNr, levelNr);
-        Assert.True(EngineHost.RunUntil(() => Loaded(stageNr) != null && !mainMenu.activeSelf));
+        mainMenu = StartLevel(stageNr, levelNr);
+        manager = LevelManager.Instance;
     }
 
     [Fact]
