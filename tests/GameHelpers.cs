@@ -46,6 +46,20 @@ public abstract class GameTest : EngineTest
         return new HttpClient().GetStringAsync(UseServer() + "/rallye/" + path).Result;
     }
 
+    /// <summary>A data folder whose Resources hold blank pictures at the paths given.</summary>
+    protected static string DataWith(params string[] pictures)
+    {
+        string data = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "data-" + System.Guid.NewGuid());
+        foreach (string picture in pictures)
+        {
+            string file = System.IO.Path.Combine(data, "Resources", picture + ".png");
+            System.IO.Directory.CreateDirectory(System.IO.Path.GetDirectoryName(file));
+            System.IO.File.WriteAllBytes(file, new byte[1]);
+        }
+        EngineHost.dataPath = data;
+        return data;
+    }
+
     protected static void SetLevel(int stageNr, int levelNr)
     {
         typeof(LevelManager).GetField("selectedStageNr", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, stageNr);

@@ -32,23 +32,9 @@ public abstract class EngineTest : IDisposable
     }
 
     /// <summary>The objects along path, made where missing, below root.</summary>
-    protected static GameObject Path(GameObject root, string path)
-    {
-        GameObject current = root;
-        foreach (string part in path.Split('/'))
-        {
-            Transform child = current.transform.FindChild(part);
-            current = child != null ? child.gameObject : Make(part, current);
-        }
-        return current;
-    }
+    protected static GameObject Path(GameObject root, string path) { return MainMenuScene.Under(root, path); }
 
-    protected static T Path<T>(GameObject root, string path) where T : Component
-    {
-        GameObject go = Path(root, path);
-        T existing = go.GetComponent<T>();
-        return existing != null ? existing : go.AddComponent<T>();
-    }
+    protected static T Path<T>(GameObject root, string path) where T : Component { return MainMenuScene.Under<T>(root, path); }
 }
 
 /// <summary>Counts the activation messages it gets.</summary>

@@ -203,20 +203,6 @@ public abstract class LevelTest : GameTest
         return testScene;
     }
 
-    /// <summary>A data folder whose Resources hold blank pictures at the paths given.</summary>
-    protected static string DataWith(params string[] pictures)
-    {
-        string data = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "data-" + System.Guid.NewGuid());
-        foreach (string picture in pictures)
-        {
-            string file = System.IO.Path.Combine(data, "Resources", picture + ".png");
-            System.IO.Directory.CreateDirectory(System.IO.Path.GetDirectoryName(file));
-            System.IO.File.WriteAllBytes(file, new byte[1]);
-        }
-        EngineHost.dataPath = data;
-        return data;
-    }
-
     /// <summary>The stage root of a loaded stage.</summary>
     protected static GameObject Loaded(int stageNr)
     {

@@ -1,4 +1,3 @@
-using System.IO;
 using System.Linq;
 using StandIn;
 using UnityEngine;
@@ -133,11 +132,7 @@ public class MenuTests : GameTest
     [Fact]
     public void LevelSelectionBuildsTheStagesAndStartsALevel()
     {
-        string data = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "menu-tests-" + System.Guid.NewGuid());
-        Directory.CreateDirectory(System.IO.Path.Combine(data, "Resources", "stage_1"));
-        File.WriteAllBytes(System.IO.Path.Combine(data, "Resources", "stage_1", "button_lvl_1_idle.png"), new byte[1]);
-        File.WriteAllBytes(System.IO.Path.Combine(data, "Resources", "stage_1", "trophy_silver.png"), new byte[1]);
-        EngineHost.dataPath = data;
+        DataWith("stage_1/button_lvl_1_idle", "stage_1/trophy_silver");
         PlayerPrefs.SetInt(UserDataSynchronizer.playerPrefNameMedalReached.Replace("%1", "1"), 2);
         GameObject mainMenu = MainMenu("language=en");
         SectionMainmenu menu = Menu(mainMenu);
@@ -172,7 +167,6 @@ public class MenuTests : GameTest
         Assert.Equal(2, LevelManager.SelectedLevelNr);
         Object.Destroy(levelManager);
         EngineHost.Frame();
-        Directory.Delete(data, true);
     }
 
     [Fact]

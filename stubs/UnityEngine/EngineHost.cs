@@ -331,6 +331,20 @@ namespace StandIn
                 return;
             }
             Component c = (Component)o;
+            MarkDestroyed(c);
+            c.gameObject.components.Remove(c);
+        }
+
+        static void MarkDestroyed(GameObject go)
+        {
+            foreach (Transform child in go.transform.children.ToArray()) MarkDestroyed(child.gameObject);
+            foreach (Component c in go.components) MarkDestroyed(c);
+            go.isDestroyed = true;
+        }
+
+        /// <summary>OnDisable when it was enabled, its coroutines stopped, and it compares equal to null.</summary>
+        static void MarkDestroyed(Component c)
+        {
             MonoBehaviour b = c as MonoBehaviour;
             if (b != null && b.enableNotified)
             {
@@ -339,24 +353,6 @@ namespace StandIn
             }
             if (b != null) StopCoroutines(b, null);
             c.isDestroyed = true;
-            c.gameObject.components.Remove(c);
-        }
-
-        static void MarkDestroyed(GameObject go)
-        {
-            foreach (Transform child in go.transform.children.ToArray()) MarkDestroyed(child.gameObject);
-            foreach (Component c in go.components)
-            {
-                MonoBehaviour b = c as MonoBehaviour;
-                if (b != null && b.enableNotified)
-                {
-                    b.enableNotified = false;
-                    Call(b, "OnDisable");
-                }
-                if (b != null) StopCoroutines(b, null);
-                c.isDestroyed = true;
-            }
-            go.isDestroyed = true;
         }
 
         /// <summary>

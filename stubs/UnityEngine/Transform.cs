@@ -49,8 +49,6 @@ namespace UnityEngine
 
         static float Divide(float a, float b) { return b == 0 ? a : a / b; }
 
-        public Transform root { get { return ReferenceEquals(parentTransform, null) ? this : parentTransform.root; } }
-
         public int childCount { get { return children.Count; } }
         public int GetChildCount() { return children.Count; }
         public Transform GetChild(int index) { return children[index]; }
@@ -71,8 +69,6 @@ namespace UnityEngine
             }
             return current;
         }
-
-        public Transform Find(string path) { return FindChild(path); }
 
         public Vector3 lossyScale
         {
@@ -115,7 +111,6 @@ namespace UnityEngine
 
         public Vector3 up { get { return rotation * Vector3.up; } }
         public Vector3 forward { get { return rotation * Vector3.forward; } }
-        public Vector3 right { get { return rotation * Vector3.right; } }
 
         public void LookAt(Transform target) { LookAt(target.position); }
 
