@@ -11,6 +11,7 @@ public abstract class EngineTest : IDisposable
     protected EngineTest()
     {
         EngineHost.Reset();
+        EngineHost.echo = false;
     }
 
     public virtual void Dispose()

@@ -52,8 +52,8 @@ namespace StandIn
         public static float frameTime;
         /// <summary>Unscaled seconds of the current frame (NGUI's tweens ignore the time scale).</summary>
         public static float realDeltaTime;
-        /// <summary>Print the game's log lines as they come.</summary>
-        public static bool echo;
+        /// <summary>Print the game's log lines to standard error as they come (on unless a host turns it off).</summary>
+        public static bool echo = true;
 
         public static readonly List<string> log = new List<string>();
         public static readonly List<Exception> exceptions = new List<Exception>();
@@ -494,7 +494,7 @@ namespace StandIn
         {
             string line = prefix + message;
             log.Add(line);
-            if (echo) Console.WriteLine(line);
+            if (echo) Console.Error.WriteLine(line);
         }
 
         /// <summary>Runs to the first yield at once; an inactive object starts none.</summary>
