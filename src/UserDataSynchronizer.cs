@@ -80,11 +80,12 @@ public class UserDataSynchronizer : MonoBehaviour
 
 	private string ErrorText(WWW www)
 	{
-		if (www.error == null && www.text == "error=user_not_found")
+		string answer = www.error == null ? www.text : null;
+		if (answer == "error=user_not_found")
 			return LocaCodes.Get(LocaCodes.ERROR_USER_NOT_FOUND);
-		if (www.error == null && www.text == "error=wrong_password")
+		if (answer == "error=wrong_password")
 			return LocaCodes.Get(LocaCodes.ERROR_WRONG_PASSWORD);
-		if (www.error == null && www.text == "error=user_already_exists")
+		if (answer == "error=user_already_exists")
 			return LocaCodes.Get(LocaCodes.ERROR_USER_ALREADY_EXISTS);
 		return LocaCodes.Get(LocaCodes.ERROR_UNKNOWN);
 	}

@@ -240,9 +240,10 @@ namespace UnityEngine
         {
             get
             {
+                if (!isDone || failure != null || body == null || body.Length == 0) return null;
                 Texture2D result = new Texture2D(1, 1);
                 result.name = Path.GetFileNameWithoutExtension(url);
-                return isDone && failure == null && body != null && body.Length > 0 ? result : null;
+                return result;
             }
         }
 
