@@ -6,7 +6,8 @@ using UnityEngine;
 /// A button of the menus and the level gui. NGUI's press and hover events are sent on as the
 /// function names set here, to the eventReceiver, with the object passed to the receiver (or this
 /// button when none was set). Children named like *idle* show at rest, *down* and *over* while
-/// pressed or hovered. A disabled button does nothing.
+/// pressed or hovered. A disabled button does nothing; no press is handed on while the gui is
+/// locked (AbstractGuiSection.GuiActive false, while something moves).
 /// </summary>
 public class ButtonController : MonoBehaviour
 {
@@ -68,7 +69,7 @@ public class ButtonController : MonoBehaviour
 
     private void OnPress(bool isPressed)
     {
-        if (!enabled)
+        if (!enabled || !AbstractGuiSection.GuiActive)
         {
             return;
         }

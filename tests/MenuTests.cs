@@ -71,8 +71,11 @@ public class MenuTests : GameTest
         Assert.Equal(menu.textureMenuFastraceOff, fastRace.renderer.material.mainTexture);
         Assert.Equal(GuiManager.GuiSection.TraktorSelection, GuiManager.Instance.CurrentActiveGuiSection);
         Assert.False(AbstractGuiSection.GuiActive);
+        EngineHost.Seconds(0.3f);
+        EngineHost.Click(menu.menuTraining);
         FinishTweens();
         Assert.True(AbstractGuiSection.GuiActive);
+        Assert.Equal(GuiManager.GuiSection.TraktorSelection, GuiManager.Instance.CurrentActiveGuiSection);
         Assert.Equal(SectionMainmenu.MainmenuButtons.FastRace, SectionMainmenu.GetSelectedRacingType);
         Assert.True(menu.traktorSelectionLogos.activeSelf);
 
