@@ -159,6 +159,7 @@ public class LevelManager : MonoBehaviour {
 		}
 		
 		GuiManager.Instance.StartGuiManager();
+		GuiManager.Instance.RemoveLoadingScreen();
 		
 		// restore default render settings from beginning (activated special render settings in while loaded stages so far)
 		if (RenderSettingsManager.defaultRenderSettingsSet) {

@@ -148,13 +148,14 @@ public class EndSequenceTests : LevelTest
         Assert.Equal(2, LevelManager.SelectedLevelNr);
 
         end = Loaded(1).transform.FindChild("level_2/" + Anchor + "/anchor_center/end_sequence").GetComponent<EndSequence>();
-        EngineHost.Seconds(0.5f);
+        EngineHost.Seconds(5.2f);
         Finish(end, 50f, 1, 2, 3);
         end.SendMessage("OnButtonRepeatLevel");
         EngineHost.Frame();
         Assert.True(StartSequence.sequenceRunning);
         Assert.True(EngineHost.RunUntil(() => !mainMenu.activeSelf));
         Assert.Equal(2, LevelManager.SelectedLevelNr);
+        AssertTheRaceStartsAgain();
 
         GameObject stage = Loaded(1);
         Finish(end, 50f, 1, 2, 3);

@@ -40,7 +40,7 @@ public class FoundationTests : EngineTest
     }
 
     [Fact]
-    public void TheStartSequenceCountsDownAndRemovesItself()
+    public void TheStartSequenceCountsDownAndAgainWhenSwitchedOn()
     {
         GameObject sequence = Make("start_sequence");
         UISprite[] sprites = new UISprite[5];
@@ -70,6 +70,11 @@ public class FoundationTests : EngineTest
 
         EngineHost.Seconds(1.1f);
         Assert.Equal(1000f, sequence.transform.localPosition.y, 3);
-        Assert.Null(sequence.GetComponent<StartSequence>());
+        sequence.SetActive(false);
+        sequence.SetActive(true);
+        Assert.True(StartSequence.sequenceRunning);
+        Assert.Equal(0f, sequence.transform.localPosition.y);
+        EngineHost.Seconds(4.1f);
+        Assert.False(StartSequence.sequenceRunning);
     }
 }

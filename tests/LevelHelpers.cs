@@ -165,15 +165,27 @@ public abstract class LevelTest : GameTest
         return manager;
     }
 
-    /// <summary>The menu, the level manager and the stages, with stage_N level_M started from the menu.</summary>
+    /// <summary>The menu, the level manager and the stages, with stage_N level_M started from the menu (its loading screen on, as the level selection does).</summary>
     protected static GameObject StartLevel(int stageNr, int levelNr, int rivals = 2)
     {
         GameObject mainMenu = MainMenu("language=en&firma=fendt");
         LevelManagerFor(mainMenu);
         RegisterStages(rivals);
+        GuiManager.Instance.StartLoadingScreen();
         GuiManager.Instance.StartLevelPreloader(stageNr, levelNr);
         Xunit.Assert.True(EngineHost.RunUntil(() => Loaded(stageNr) != null && !mainMenu.activeSelf));
         return mainMenu;
+    }
+
+    /// <summary>After the countdown, the player's tractor drives again: it gets torque forward.</summary>
+    protected static void AssertTheRaceStartsAgain()
+    {
+        EngineHost.Seconds(4.2f);
+        Xunit.Assert.False(StartSequence.sequenceRunning);
+        EngineHost.SetAxis("Vertical", 1f);
+        EngineHost.Frame();
+        Xunit.Assert.True(Player().blWheelCollider.motorTorque < 0f);
+        EngineHost.SetAxis("Vertical", 0f);
     }
 
     /// <summary>The running level's object at path.</summary>

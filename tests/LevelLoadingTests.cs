@@ -76,6 +76,7 @@ public class LevelLoadingTests : LevelTest
     {
         StartFromMenu(1, 1);
         GameObject firstStage = Loaded(1);
+        EngineHost.Seconds(5.2f);
         Player().RestartGame();
         EngineHost.Frame();
         Assert.True(StartSequence.sequenceRunning);
@@ -83,6 +84,7 @@ public class LevelLoadingTests : LevelTest
         Assert.True(EngineHost.RunUntil(() => !mainMenu.activeSelf));
         Assert.Single(EngineHost.levelsLoaded);
         Assert.True(firstStage.transform.FindChild("level_1").gameObject.activeInHierarchy);
+        AssertTheRaceStartsAgain();
 
         manager.ActivateLevel(1, 2);
         Assert.True(EngineHost.RunUntil(() => Loaded(1) != null && Loaded(1).transform.FindChild("level_2").gameObject.activeInHierarchy));
@@ -99,6 +101,7 @@ public class LevelLoadingTests : LevelTest
         Assert.False(Loaded(1) == null ? false : Loaded(1).activeInHierarchy);
         Assert.True(mainMenu.transform.FindChild("gui_manager").gameObject.activeSelf);
         Assert.True(mainMenu.transform.FindChild("root/camera/anchor/panel_main").gameObject.activeSelf);
+        Assert.False(GuiManager.Instance.loadingScreen.activeSelf);
         Assert.Equal(starts + 1, GuiManager.Instance.googleAnalytics.hits.Count(h => h.Contains("game_start")));
         Assert.Equal(0.01f, RenderSettings.fogDensity);
     }

@@ -122,7 +122,7 @@ public class UIDraggablePanel : MonoBehaviour
 
 /// <summary>
 /// Moves a value from "from" to "to" over duration seconds of real time, forward or back; at
-/// the end it sends callWhenFinished to eventReceiver, or to its own object when none is set.
+/// the end it sends callWhenFinished to eventReceiver; with none set, nothing is notified.
 /// </summary>
 public abstract class UITweener : MonoBehaviour
 {
@@ -161,9 +161,9 @@ public abstract class UITweener : MonoBehaviour
         if (finished)
         {
             enabled = false;
-            if (!string.IsNullOrEmpty(callWhenFinished))
+            if (eventReceiver != null && !string.IsNullOrEmpty(callWhenFinished))
             {
-                (eventReceiver != null ? eventReceiver : gameObject).SendMessage(callWhenFinished, this, SendMessageOptions.DontRequireReceiver);
+                eventReceiver.SendMessage(callWhenFinished, this, SendMessageOptions.DontRequireReceiver);
             }
         }
     }
