@@ -13,9 +13,8 @@ public class FuelKanisterController : MonoBehaviour {
 
         if (particles != null)
         {
-            // The field is replaced by the spawned copy, so later pickups clone that copy.
-            particles = Instantiate(particles) as GameObject;
-            particles.transform.position = transform.position;
+            GameObject spawnedParticles = Instantiate(particles) as GameObject;
+            spawnedParticles.transform.position = transform.position;
         }
 
         SoundsManager.PlaySoundPickedNitro();

@@ -448,13 +448,13 @@ public class SectionMainmenu : AbstractGuiSection {
 		ievent4.Values["oncompletetarget"] = this.gameObject;
 		switch(wheel.name) {
 		case "wheel_back_right":
-			ievent.Values["oncomplete"] = "WheelRotationFinishedBackRight";
+			ievent4.Values["oncomplete"] = "WheelRotationFinishedBackRight";
 			break;
 		case "wheel_back_left":
-			ievent2.Values["oncomplete"] = "WheelRotationFinishedBackLeft";
+			ievent4.Values["oncomplete"] = "WheelRotationFinishedBackLeft";
 			break;
 		case "wheel_front_right":
-			ievent3.Values["oncomplete"] = "WheelRotationFinishedFrontRight";
+			ievent4.Values["oncomplete"] = "WheelRotationFinishedFrontRight";
 			break;
 		case "wheel_front_left":
 			ievent4.Values["oncomplete"] = "WheelRotationFinishedFrontLeft";

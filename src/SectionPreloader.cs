@@ -86,8 +86,8 @@ public class SectionPreloader
 
 
         // Parameters come as key=value pairs joined by '&'; for example
-        // "language=de&firma=fendt/jd" gives two pairs, and a pair without '=' gets an empty
-        // value.
+        // "language=de&firma=fendt/jd" gives two pairs, a pair without '=' gets an empty value,
+        // and a value keeps any further '='.
         string[] attr = Application.srcValue.Split('&');
         values.Clear();
         string debugString = string.Empty;
@@ -97,7 +97,7 @@ public class SectionPreloader
             string value = string.Empty;
             if (a.Split('=').Length > 1)
             {
-                value = a.Split('=')[1];
+                value = a.Substring(key.Length + 1);
             }
             debugString += key + " = " + value + "\n";
             foreach (InputValue i in System.Enum.GetValues(typeof(InputValue)))

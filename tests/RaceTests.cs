@@ -249,8 +249,8 @@ public class RaceTests : LevelTest
         can.particles = Make("particles");
         EngineHost.TriggerEnter(can.gameObject, PlayerCollider());
         Assert.Equal(1f, p.GetNitro());
-        Assert.Equal(new Vector3(5, 20, 60), can.particles.transform.position);
-        Assert.Equal("particles(Clone)", can.particles.name);
+        Assert.Equal(new Vector3(5, 20, 60), GameObject.Find("particles(Clone)").transform.position);
+        Assert.Equal("particles", can.particles.name);
         Assert.Contains(nitroClip, sounds.audio.played);
 
         p.StopAndResetTraktorForces();
