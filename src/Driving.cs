@@ -208,6 +208,7 @@ public class Driving : MonoBehaviour {
 		
 		yield return new WaitForEndOfFrame();
 		
+		this.boxColliders.Clear();
 		for(int i = 0; i < this.transform.FindChild("main_colliders").childCount;++i){
 			this.boxColliders.Add(this.transform.FindChild("main_colliders").GetChild(i).gameObject.GetComponent<BoxCollider>());
 		}

@@ -248,6 +248,7 @@ public class LevelManager : MonoBehaviour {
 		
 		tweenLoadingScreenFade.eventReceiver = this.gameObject;
 		if (!isLoadingNextLevel) {			
+			tweenLoadingScreenFade.callWhenFinished = string.Empty;
 		} else {
 			tweenLoadingScreenFade.callWhenFinished = "FinishFadingsSceneNextLevel";			
 		}
@@ -286,7 +287,7 @@ public class LevelManager : MonoBehaviour {
 		tweenLoadingScreenSprite.from = new Vector3(0, -450, 0);
 		tweenLoadingScreenSprite.to = new Vector3(0, 0, 0);
 		tweenLoadingScreenSprite.eventReceiver = this.gameObject;
-		tweenLoadingScreenSprite.callWhenFinished = "ReadyToPlayLevel";
+		tweenLoadingScreenSprite.callWhenFinished = string.Empty;
 		tweenLoadingScreenSprite.duration = fadeDuration;
 		tweenLoadingScreenFade.duration = fadeDuration;
 		tweenLoadingScreenFade.Play(true);

@@ -105,6 +105,13 @@ public class LevelPreloadManager : MonoBehaviour
     {
       yield return www;
       Debug.Log("Finished loading assetbundle from: " + www.url);
+      if (www.error != null)
+      {
+        Debug.LogError("Couldn't load assetbundle from: " + www.url + " " + www.error);
+        www.Dispose();
+        www = null;
+        yield break;
+      }
 
       yield return new WaitForFixedUpdate();
       GameObject go = www.assetBundle.mainAsset as GameObject;

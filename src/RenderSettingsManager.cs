@@ -50,7 +50,7 @@ public class RenderSettingsManager : MonoBehaviour {
 	
 	public void SetSpecialRenderSettings()
 	{
-		if(skyBox != null)
+		if(ambientLight.r != 0 || ambientLight.g != 0 || ambientLight.b != 0 || ambientLight.a != 0)
 			RenderSettings.ambientLight = ambientLight;
 		
 		if(flareStrength != 0)

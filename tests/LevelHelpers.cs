@@ -33,7 +33,9 @@ public abstract class LevelTest : GameTest
     static GameObject Level(GameObject stage, int levelNr, int rivals)
     {
         GameObject level = Make("level_" + levelNr, stage);
-        Make<RenderSettingsManager>("render_settings", level).fogDensity = 0.05f * levelNr;
+        RenderSettingsManager renderSettings = Make<RenderSettingsManager>("render_settings", level);
+        renderSettings.fogDensity = 0.05f * levelNr;
+        renderSettings.ambientLight = Color.white;
         SpeedAccelerator speed = Path<SpeedAccelerator>(level, Anchor);
         GameObject anchor = speed.gameObject;
         AutoFill(speed);

@@ -15,6 +15,15 @@ public class LevelLoadingTests : LevelTest
         manager = LevelManager.Instance;
     }
 
+    /// <summary>The menu and level manager in the editor, loading stages as the web player does.</summary>
+    void WebPlayerMenu()
+    {
+        EngineHost.isEditor = true;
+        LevelPreloadManager.simulateWebPlayerLoading = true;
+        mainMenu = MainMenu("language=en");
+        manager = LevelManagerFor(mainMenu);
+    }
+
     [Fact]
     public void ALevelStartsFromTheMenuWithItsRenderSettings()
     {
@@ -41,21 +50,21 @@ public class LevelLoadingTests : LevelTest
         Assert.Contains("event twm13 level_start stage_1_lvl_1", GuiManager.Instance.googleAnalytics.hits);
         Assert.Equal(0.05f, RenderSettings.fogDensity);
         Assert.Equal(0.5f, RenderSettings.haloStrength);
+        Assert.Equal(Color.white, RenderSettings.ambientLight);
         Assert.True(RenderSettingsManager.defaultRenderSettingsSet);
 
         Assert.False(player.soundDrivingLoop.isPlaying);
         EngineHost.Seconds(3.2f);
         Assert.True(player.soundDrivingLoop.isPlaying);
         Assert.Equal(1f, AudioListener.volume);
+        EngineHost.Seconds(1f);
+        Assert.Single(player.soundDrivingLoop.played);
     }
 
     [Fact]
     public void TheWebPlayerLoadsTheStageBundleWithTheLoadingBar()
     {
-        EngineHost.isEditor = true;
-        LevelPreloadManager.simulateWebPlayerLoading = true;
-        mainMenu = MainMenu("language=en");
-        manager = LevelManagerFor(mainMenu);
+        WebPlayerMenu();
         RegisterStages();
         GuiManager.Instance.StartLevelPreloader(2, 1);
         HashSet<float> bar = new HashSet<float>();
@@ -69,6 +78,16 @@ public class LevelLoadingTests : LevelTest
         Assert.Contains(151.5f, bar);
         Assert.True(Loaded(2).transform.FindChild("level_1").gameObject.activeInHierarchy);
         Assert.Equal(2, LevelManager.SelectedStageNr);
+    }
+
+    [Fact]
+    public void AMissingStageBundleIsReportedAndLetGo()
+    {
+        WebPlayerMenu();
+        GuiManager.Instance.StartLevelPreloader(2, 1);
+        EngineHost.Seconds(2f);
+        Assert.Contains(EngineHost.log, line => line.StartsWith("Error: Couldn't load assetbundle from: file://"));
+        Assert.Null(Loaded(2));
     }
 
     [Fact]
