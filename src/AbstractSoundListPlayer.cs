@@ -106,6 +106,7 @@ public abstract class AbstractSoundListPlayer : MonoBehaviour
 		{
 			audio.Stop();		
 			playLoop = false;
+			stopLoop = false;
 		}
 		
 		if(playOn && Time.time > nextPlayTime)

@@ -3,7 +3,7 @@
  * clones a mesh picked by point value, and loops a rotation tween on the clone. Each frame the
  * whiteshine faces whichever player camera is active. When a tractor collider touches it, its
  * points go to the player's Driving score, the mesh, shine and trigger are switched off, and
- * ActivateBonuspoint re-arms it.
+ * ActivateBonuspoint re-arms all three.
  */
 using UnityEngine;
 using System.Collections.Generic;
@@ -104,6 +104,7 @@ public class BonuspointController : MonoBehaviour
 	public void ActivateBonuspoint()
 	{
 		collider.enabled = true;
+		model.gameObject.SetActive(true);
 		if(whiteshine != null)
 			whiteshine.gameObject.SetActive(true);
 

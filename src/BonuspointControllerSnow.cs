@@ -102,9 +102,9 @@ public class BonuspointControllerSnow : MonoBehaviour
 
 	public void ActivateBonuspoint()
 	{
-		// Re-arms a collected point: the trigger and the shine come back on, though the model
-		// stays inactive.
+		// Re-arms a collected point: the trigger, the model and the shine come back on.
 		collider.enabled = true;
+		model.gameObject.SetActive(true);
 		if(whiteshine != null)
 			whiteshine.gameObject.SetActive(true);
     }

@@ -57,13 +57,12 @@ public class CollisionDetectionSensor : MonoBehaviour {
 				}
 				if (drivingScript != null) {
 					if (toTheLeft) {
-						// Clearing uses the same steerAngle conditions as the stay check, so if
-						// the angle has left that range on exit, the last offset stays set.
-						if (drivingScript.maxSteerAngle > drivingScript.steerAngle) {
+						// Each sensor clears the offset it wrote, whatever the steer angle is now.
+						if (drivingScript.steerOffsetFromSensor == this.steerAmount) {
 							drivingScript.steerOffsetFromSensor = 0f;
 						}
 					} else {
-						if (drivingScript.steerAngle > 0) {
+						if (drivingScript.steerOffsetFromSensor == -this.steerAmount) {
 							drivingScript.steerOffsetFromSensor = 0f;
 						}	
 					}

@@ -1,8 +1,9 @@
 /*
  * Snaps a horizontally scrolling UIGrid to whole cell widths when mouse button 0 is released.
  * Start reads the cell width and child count from the grid and adds a SpringPosition. Update then
- * sets the spring's x target and enables it, and the spring moves the grid. A release while no
- * large spring correction is pending also sends the configured message to eventReceiver.
+ * sets the spring's x target and enables it, and the spring moves the grid, unless it is being
+ * dragged. A release while no large spring correction is pending also sends the configured message
+ * to eventReceiver.
  */
 using UnityEngine;
 
@@ -38,7 +39,8 @@ public class GridSnapper : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
         bool springMoved = false;
-        if (springTarget != this.transform.localPosition.x)
+        // While the button is held the grid is being dragged, and the spring leaves it alone.
+        if (springTarget != this.transform.localPosition.x && !Input.GetMouseButton(0))
         {
             // Example: with target -200 and position -190 the gap is 10, under 13, so the spring
             // is not restarted and a release still counts as a cell choice.

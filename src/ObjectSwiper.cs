@@ -3,7 +3,7 @@
  * GUIText. Each finger's start point is stored in fingerTrackArray by fingerId. Vertical drift
  * beyond swipeVariance resets that start point, and horizontal travel beyond swipeLength reports a
  * swipe. Through activeTouch only one finger can own a swipe at a time, and releasing that finger
- * resets every start point.
+ * (or the system cancelling it) resets every start point.
  */
 using UnityEngine;
 
@@ -62,7 +62,7 @@ public class ObjectSwiper : MonoBehaviour {
 
                 // Releasing the owning finger re-bases every current touch, so the other fingers
                 // measure from where they are now and not from their old start points.
-                if (touch.fingerId == activeTouch && touch.phase == TouchPhase.Ended) {
+                if (touch.fingerId == activeTouch && (touch.phase == TouchPhase.Ended || touch.phase == TouchPhase.Canceled)) {
                         foreach (Touch restartTouch in Input.touches) {
                             fingerTrackArray [restartTouch.fingerId] = restartTouch.position;
                         }

@@ -40,7 +40,7 @@ public class ScreenObjectPositioner : MonoBehaviour {
             SetPositionTopRight(t);
         }
         foreach (Transform t in objectsFromPreloaderPosBottomLeft) {
-            SetPositionTopLeft(t);
+            SetPositionBottomLeft(t);
         }
         foreach (Transform t in objectsFromPreloaderPosBottomRight) {
             SetPositionBottomRight(t);
@@ -52,7 +52,7 @@ public class ScreenObjectPositioner : MonoBehaviour {
             SetPositionTopRight(t);
         }
         foreach (Transform t in objectsFromMainmenuPosBottomLeft) {
-            SetPositionTop(t);
+            SetPositionBottomLeft(t);
         }
         foreach (Transform t in objectsFromMainmenuPosBottomRight) {
             SetPositionBottomRight(t);

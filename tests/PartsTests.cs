@@ -120,16 +120,23 @@ public class PartsTests : GameTest
         Transform topLeft = Make("top_left").transform;
         Transform bottom = Make("bottom").transform;
         bottom.localPosition = new Vector3(30, 0, 0);
+        Transform preloaderBottomLeft = Make("preloader_bottom_left").transform;
+        Transform bottomLeft = Make("bottom_left").transform;
+        bottomLeft.localPosition = new Vector3(30, 0, 0);
         ScreenObjectPositioner positioner = null;
         EngineHost.Build(() =>
         {
             positioner = Make<ScreenObjectPositioner>("positioner");
             positioner.objectsFromMainmenuPosTopLeft.Add(topLeft);
             positioner.objectsFromMainmenuPosBottom.Add(bottom);
+            positioner.objectsFromPreloaderPosBottomLeft.Add(preloaderBottomLeft);
+            positioner.objectsFromMainmenuPosBottomLeft.Add(bottomLeft);
         });
         EngineHost.Frame();
         Assert.Equal(new Vector3(-128, 72, 0), topLeft.localPosition);
         Assert.Equal(new Vector3(30, -72, 0), bottom.localPosition);
+        Assert.Equal(new Vector3(-128, -72, 0), preloaderBottomLeft.localPosition);
+        Assert.Equal(new Vector3(-98, -72, 0), bottomLeft.localPosition);
 
         GameObject gui = Make("gui");
         foreach (string path in new[] { "position/sprite_bg", "position/label_rank_32", "position/label_round_32", "position/label_speed_32", "position/label_time_32",
@@ -167,7 +174,10 @@ public class PartsTests : GameTest
         Assert.Equal("traktor_selection", menu.animation.playing);
         EngineHost.Seconds(1.1f);
 
+        EngineHost.PressMouseButton(0);
         snapper.transform.localPosition = new Vector3(-180, 0, 0);
+        EngineHost.Frames(5);
+        Assert.Equal(-180f, snapper.transform.localPosition.x);
         EngineHost.ReleaseMouseButton(0);
         EngineHost.Seconds(1.5f);
         Assert.Equal(-200f, snapper.transform.localPosition.x, 1);
@@ -221,6 +231,13 @@ public class PartsTests : GameTest
         EngineHost.SetTouches(touch(1, 340, 100, TouchPhase.Moved));
         EngineHost.Frame();
         Assert.Equal("swipe left  ", text.text);
+        EngineHost.SetTouches(touch(1, 340, 100, TouchPhase.Canceled));
+        EngineHost.Frame();
+        EngineHost.SetTouches(touch(2, 200, 100, TouchPhase.Began));
+        EngineHost.Frame();
+        EngineHost.SetTouches(touch(2, 320, 100, TouchPhase.Moved));
+        EngineHost.Frame();
+        Assert.Equal("swipe right  ", text.text);
     }
 
     [Fact]
@@ -338,12 +355,13 @@ public class PartsTests : GameTest
         EngineHost.Seconds(6f);
         Assert.InRange(audio.played.Count, 3, 7);
         Assert.InRange(audio.pitch, 0.9f, 1.1f);
-        Assert.Contains(list.clipLevelEnd[2], audio.played);
+        for (int i = 1; i < audio.played.Count; i++) Assert.NotSame(audio.played[i - 1], audio.played[i]);
 
         audio.played.Clear();
         list.StartNextSoundBlock("level_end", false, 0f, 0f, 1f, 1f, 0.5f, true, true);
         EngineHost.Seconds(3f);
         Assert.Single(audio.played);
+        Assert.Equal(1, audio.oneShotsSounding);
         Assert.Equal(1f, audio.pitch);
 
         audio.played.Clear();

@@ -273,6 +273,10 @@ public class RaceTests : LevelTest
         bonus.GetComponent<BonuspointController>().ActivateBonuspoint();
         Assert.True(bonus.collider.enabled);
         Assert.True(bonus.transform.FindChild("whiteshine").gameObject.activeSelf);
+        Assert.True(bonus.transform.FindChild("bonus_mesh(Clone)").gameObject.activeSelf);
+        GameObject snow = InLevel("bonuspoints/row/bonus_2");
+        snow.GetComponent<BonuspointControllerSnow>().ActivateBonuspoint();
+        Assert.True(snow.transform.FindChild("bonus_mesh_100(Clone)").gameObject.activeSelf);
 
         GameObject light = Make("pickup_xenon");
         light.AddComponent<ParticleSystem>();
@@ -301,6 +305,9 @@ public class RaceTests : LevelTest
         Assert.Equal(0f, rival.steerOffsetFromSensor);
         EngineHost.TriggerStay(right, PlayerCollider(2));
         Assert.Equal(-16f, rival.steerOffsetFromSensor);
+        rival.steerAngle = 0f;
+        EngineHost.TriggerExit(right, PlayerCollider(2));
+        Assert.Equal(0f, rival.steerOffsetFromSensor);
         EngineHost.TriggerStay(Player().transform.FindChild("sensors/left").gameObject, rival.transform.FindChild("main_colliders/t_collider1").GetComponent<Collider>());
         Assert.Equal(0f, Player().steerOffsetFromSensor);
 

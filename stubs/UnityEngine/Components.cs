@@ -148,9 +148,20 @@ namespace UnityEngine
             played.Add(clip);
         }
 
-        public void PlayOneShot(AudioClip oneShot) { played.Add(oneShot); }
+        /// <summary>One-shots started since the last Stop, which cuts them off with the clip.</summary>
+        public int oneShotsSounding;
 
-        public void Stop() { isPlaying = false; }
+        public void PlayOneShot(AudioClip oneShot)
+        {
+            played.Add(oneShot);
+            oneShotsSounding++;
+        }
+
+        public void Stop()
+        {
+            isPlaying = false;
+            oneShotsSounding = 0;
+        }
     }
 
     public static class AudioListener

@@ -35,6 +35,7 @@ namespace StandIn
         internal static readonly HashSet<KeyCode> keysDown = new HashSet<KeyCode>();
         static readonly HashSet<KeyCode> nextKeysDown = new HashSet<KeyCode>();
         internal static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
+        internal static readonly HashSet<int> mouseHeld = new HashSet<int>();
         internal static readonly HashSet<int> mouseUp = new HashSet<int>();
         static readonly HashSet<int> nextMouseUp = new HashSet<int>();
         internal static readonly List<Touch> touches = new List<Touch>();
@@ -81,6 +82,7 @@ namespace StandIn
             keysDown.Clear();
             nextKeysDown.Clear();
             axes.Clear();
+            mouseHeld.Clear();
             mouseUp.Clear();
             nextMouseUp.Clear();
             touches.Clear();
@@ -588,7 +590,14 @@ namespace StandIn
 
         public static void SetMousePosition(Vector3 position) { mousePosition = position; }
 
-        public static void ReleaseMouseButton(int button) { nextMouseUp.Add(button); }
+        public static void PressMouseButton(int button) { mouseHeld.Add(button); }
+
+        /// <summary>Up in the next frame, and no longer held.</summary>
+        public static void ReleaseMouseButton(int button)
+        {
+            mouseHeld.Remove(button);
+            nextMouseUp.Add(button);
+        }
 
         public static void SetAcceleration(Vector3 value) { acceleration = value; }
 

@@ -44,6 +44,7 @@ namespace UnityEngine
             return EngineHost.axes.TryGetValue(axisName, out value) ? value : 0f;
         }
 
+        public static bool GetMouseButton(int button) { return EngineHost.mouseHeld.Contains(button); }
         public static bool GetMouseButtonUp(int button) { return EngineHost.mouseUp.Contains(button); }
         public static Vector3 mousePosition { get { return EngineHost.mousePosition; } }
         public static Vector3 acceleration { get { return EngineHost.acceleration; } }
