@@ -79,10 +79,10 @@ public class BonuspointController : MonoBehaviour
         // The clone's Animation is removed, and the added tween loops its rotation from 0 to 180
         // degrees around Y, with Z held at 90.
         Destroy(clone.GetComponent<Animation>());
-        TweenRotation rotattionTween = clone.AddComponent<TweenRotation>();
-        rotattionTween.from = new Vector3(0, 0, 90f);
-        rotattionTween.to = new Vector3(0, 180, 90f);
-        rotattionTween.style = UITweener.Style.Loop;
+        TweenRotation rotationTween = clone.AddComponent<TweenRotation>();
+        rotationTween.from = new Vector3(0, 0, 90f);
+        rotationTween.to = new Vector3(0, 180, 90f);
+        rotationTween.style = UITweener.Style.Loop;
 
         model = clone;
 	}

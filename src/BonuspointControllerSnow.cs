@@ -78,10 +78,10 @@ public class BonuspointControllerSnow : MonoBehaviour
         // Unlike the regular point, this spin keeps X at -90 and turns around Y from 0 to 180
         // degrees in a loop.
         Destroy(clone.GetComponent<Animation>());
-        TweenRotation rotattionTween = clone.AddComponent<TweenRotation>();
-        rotattionTween.from = new Vector3(-90, 0, 0);
-        rotattionTween.to = new Vector3(-90, 180, 0);
-        rotattionTween.style = UITweener.Style.Loop;
+        TweenRotation rotationTween = clone.AddComponent<TweenRotation>();
+        rotationTween.from = new Vector3(-90, 0, 0);
+        rotationTween.to = new Vector3(-90, 180, 0);
+        rotationTween.style = UITweener.Style.Loop;
 
         model = clone;
 	}

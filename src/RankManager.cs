@@ -6,7 +6,7 @@ using System.Linq;
 public class RankManager : MonoBehaviour
 {
     private readonly int tracksPerLevelNormal = 2;
-    private readonly int tracksPreLevelBonus = 1;
+    private readonly int tracksPerLevelBonus = 1;
 
     private const int maxPlayersInOneTrack = 500;
     private const int rankLayersStartingNr = 100;
@@ -31,7 +31,7 @@ public class RankManager : MonoBehaviour
     private readonly float fadeOutDisplayDistance = 15f;
 
     private float timeSteps = 0.2f;
-    private float lastTimeStemp = 0;
+    private float lastTimeStamp = 0;
     TweenColor tweenRankIn;
 
     Dictionary<int, List<Transform>> traktorsSortedByWaypoints = new Dictionary<int, List<Transform>>();
@@ -61,7 +61,7 @@ public class RankManager : MonoBehaviour
 
         if (LevelManager.SelectedLevelNr == 4)
         {
-            trackLaps = tracksPreLevelBonus;
+            trackLaps = tracksPerLevelBonus;
         }
 
         ResetRankingSystem();
@@ -79,9 +79,9 @@ public class RankManager : MonoBehaviour
     {
         if (LevelManager.SelectedLevelNr != 4)
         {
-            if (Time.time - timeSteps > lastTimeStemp)
+            if (Time.time - timeSteps > lastTimeStamp)
             {
-                lastTimeStemp = Time.time;
+                lastTimeStamp = Time.time;
                 CalculateRanks();
 
                 foreach (Transform tT in transformEnemyInfopads.Keys)
@@ -119,18 +119,18 @@ public class RankManager : MonoBehaviour
 
         if (traktor.gameObject.name == "main_traktor")
         {
-            string q = string.Empty;
+            string nextWaypointName = string.Empty;
 
             if (lastPassedWaypoint[traktor] == ((waypoint.transform.parent.childCount - 1)))
-                q = "waypoint_0";
+                nextWaypointName = "waypoint_0";
             else if (lastPassedWaypoint[traktor] == ((waypoint.transform.parent.childCount - 2)))
-                q = "waypoint_" + (lastPassedWaypoint[traktor] + 1) + "_end";
+                nextWaypointName = "waypoint_" + (lastPassedWaypoint[traktor] + 1) + "_end";
             else
-                q = "waypoint_" + (lastPassedWaypoint[traktor] + 1);
+                nextWaypointName = "waypoint_" + (lastPassedWaypoint[traktor] + 1);
 
             if (traktorDrivingScripts.ContainsKey(traktor))
             {
-                traktorDrivingScripts[traktor].SetNextWaypointOfMainTraktor(waypoint.transform.parent.FindChild(q));
+                traktorDrivingScripts[traktor].SetNextWaypointOfMainTraktor(waypoint.transform.parent.FindChild(nextWaypointName));
             }
         }
     }
@@ -161,9 +161,7 @@ public class RankManager : MonoBehaviour
             traktorsSortedByWaypoints[checkpoint].Add(t);
         }
 
-        SortedDictionary<int, List<Transform>> sortedDict = null;
-
-        sortedDict = new SortedDictionary<int, List<Transform>>(traktorsSortedByWaypoints);
+        SortedDictionary<int, List<Transform>> sortedDict = new SortedDictionary<int, List<Transform>>(traktorsSortedByWaypoints);
 
         traktorsSortedByWaypoints = new Dictionary<int, List<Transform>>(sortedDict);
 
@@ -325,11 +323,11 @@ public class RankManager : MonoBehaviour
             currentTraktorLap.Add(mainTraktorTransform, 1);
         }
 
-        Transform waypointsHoler = transform.FindChild("waypoints_track");
+        Transform waypointsHolder = transform.FindChild("waypoints_track");
 
-        for (int i = 0; i < waypointsHoler.GetChildCount(); i++)
+        for (int i = 0; i < waypointsHolder.GetChildCount(); i++)
         {
-            waypoints.Add(int.Parse(waypointsHoler.GetChild(i).gameObject.name.Split('_')[1]), waypointsHoler.GetChild(i));
+            waypoints.Add(int.Parse(waypointsHolder.GetChild(i).gameObject.name.Split('_')[1]), waypointsHolder.GetChild(i));
         }
     }
 

@@ -215,21 +215,21 @@ public class SectionLevelSelection : MonoBehaviour
                     textureIdleButton.GetComponent<UITexture>().material.mainTexture = careerButtonTextures[stageNr][TextureLoader.CareerButtonParts.ButtonBonusIdle] == null ? texturePicNotFound : careerButtonTextures[stageNr][TextureLoader.CareerButtonParts.ButtonBonusIdle];
                     textureDownButton.GetComponent<UITexture>().material.mainTexture = careerButtonTextures[stageNr][TextureLoader.CareerButtonParts.ButtonBonusOver] == null ? texturePicNotFound : careerButtonTextures[stageNr][TextureLoader.CareerButtonParts.ButtonBonusOver];
 
-                    int bonusedalReached = PlayerPrefs.GetInt(UserDataSynchronizer.playerPrefNameMedalBonus.Replace("%1", stageNr.ToString()));
-                    Debug.Log("BONUS MEDAL REACHED: "+bonusedalReached);
-                    if (bonusedalReached != 0)
+                    int bonusMedalReached = PlayerPrefs.GetInt(UserDataSynchronizer.playerPrefNameMedalBonus.Replace("%1", stageNr.ToString()));
+                    Debug.Log("BONUS MEDAL REACHED: "+bonusMedalReached);
+                    if (bonusMedalReached != 0)
                     {
-                        if (bonusedalReached == 1)
+                        if (bonusMedalReached == 1)
                         {
                             GOActivator.SetActiveRecursively(textureBonusMedal.gameObject, true);
                             textureBonusMedal.GetComponent<UITexture>().material.mainTexture = (careerButtonTextures[stageNr][TextureLoader.CareerButtonParts.TrophyBonusGold] == null ? null : careerButtonTextures[stageNr][TextureLoader.CareerButtonParts.TrophyBonusGold]);
                         }
-                        else if (bonusedalReached == 2)
+                        else if (bonusMedalReached == 2)
                         {
                             GOActivator.SetActiveRecursively(textureBonusMedal.gameObject, true);
                             textureBonusMedal.GetComponent<UITexture>().material.mainTexture = (careerButtonTextures[stageNr][TextureLoader.CareerButtonParts.TrophyBonusSilver] == null ? null : careerButtonTextures[stageNr][TextureLoader.CareerButtonParts.TrophyBonusSilver]);
                         }
-                        else if (bonusedalReached == 3)
+                        else if (bonusMedalReached == 3)
                         {
                             GOActivator.SetActiveRecursively(textureBonusMedal.gameObject, true);
                             textureBonusMedal.GetComponent<UITexture>().material.mainTexture = (careerButtonTextures[stageNr][TextureLoader.CareerButtonParts.TrophyBonusBronze] == null ? null : careerButtonTextures[stageNr][TextureLoader.CareerButtonParts.TrophyBonusBronze]);

@@ -169,16 +169,14 @@ public class SpeedAccelerator : MonoBehaviour
 					var timeDuration = Time.time - StartSequence.startTimeStamp;
 					if(timeDuration > 0){
 						
-						var timeDurationSeconds = (int)(timeDuration / 60.0f);
-						var timeDurationMinutes = (int)(timeDuration % 60.0f);
+						var timeDurationMinutes = (int)(timeDuration / 60.0f);
+						var timeDurationSeconds = (int)(timeDuration % 60.0f);
 						timeDurationMilliseconds = (int)Mathf.Round((timeDuration-Mathf.Floor(timeDuration)) * 100.0f);
 						
-						var sTimeDurationMilliseconds = timeDurationMilliseconds;
-						
 						labelTime.text = string.Empty
-							+ (timeDurationSeconds > 9 ? timeDurationSeconds + string.Empty : "0" + timeDurationSeconds)
-							+ ":" + (timeDurationMinutes > 9 ? timeDurationMinutes + string.Empty : "0" + timeDurationMinutes) 
-							+ ":" + (sTimeDurationMilliseconds  > 9 ? sTimeDurationMilliseconds + string.Empty : "0" + sTimeDurationMilliseconds) ;
+							+ (timeDurationMinutes > 9 ? timeDurationMinutes + string.Empty : "0" + timeDurationMinutes)
+							+ ":" + (timeDurationSeconds > 9 ? timeDurationSeconds + string.Empty : "0" + timeDurationSeconds) 
+							+ ":" + (timeDurationMilliseconds  > 9 ? timeDurationMilliseconds + string.Empty : "0" + timeDurationMilliseconds) ;
 							
 						RoundTime = timeDuration;
 					}
