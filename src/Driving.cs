@@ -412,9 +412,8 @@ public class Driving : MonoBehaviour {
 	}
 	
 	private T GetRandomEnum<T>(){
-        System.Array A = System.Enum.GetValues(typeof(T));
-        T V = (T)A.GetValue(UnityEngine.Random.Range(0, A.Length));
-        return V;
+        System.Array values = System.Enum.GetValues(typeof(T));
+        return (T)values.GetValue(UnityEngine.Random.Range(0, values.Length));
     }
 	
 	private void AddRotationScriptsToWheels(GameObject actualTraktorModel){
@@ -918,13 +917,11 @@ public class Driving : MonoBehaviour {
 	}
 	
 	public float GetSpeed(){
-		float rkmh = -this.currentSpeed;
-		return rkmh;
+		return -this.currentSpeed;
 	}
 	
 	public float GetSpeedPercent(){
-		float percent = -this.currentSpeed / this.maxSpeedNitro;
-		return percent;
+		return -this.currentSpeed / this.maxSpeedNitro;
 	}
 	
 	public float GetNitro(){

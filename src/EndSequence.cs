@@ -403,24 +403,22 @@ public class EndSequence : MonoBehaviour
 				int minutes = (int)(speedAccelerator.RoundTime / 60);
 				int seconds = (int)(speedAccelerator.RoundTime % 60);
 				int milliseconds = (int)Mathf.Round((speedAccelerator.RoundTime - Mathf.Floor(speedAccelerator.RoundTime)) * 100);
-				int millisecondsFinal = milliseconds;
 	
 				labelTextPrevioustimeData.text = "" +
 					(minutes > 9 ? "" + minutes : "0" + minutes) + ":" +
 						(seconds > 9 ? "" + seconds : "0" + seconds) + ":" +
-						(millisecondsFinal > 9 ? "" + millisecondsFinal : "0" + millisecondsFinal);
+						(milliseconds > 9 ? "" + milliseconds : "0" + milliseconds);
 			}
 			else
 			{
 				int minutes = (int)(oldBestTime / 60);
 				int seconds = (int)(oldBestTime % 60);
 				int milliseconds = (int)Mathf.Round((oldBestTime - Mathf.Floor(oldBestTime)) * 100);
-				int millisecondsFinal = milliseconds;
 	
 				labelTextPrevioustimeData.text = "" +
 					(minutes > 9 ? "" + minutes : "0" + minutes) + ":" +
 						(seconds > 9 ? "" + seconds : "0" + seconds) + ":" +
-						(millisecondsFinal > 9 ? "" + millisecondsFinal : "0" + millisecondsFinal);
+						(milliseconds > 9 ? "" + milliseconds : "0" + milliseconds);
 	
 				labelImprovement.text = "";
 			}

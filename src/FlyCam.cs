@@ -19,8 +19,8 @@ public class FlyCam : MonoBehaviour
         if (WaypointCam.waypoints.Length > 0)
         {
             //Local position of waypoint
-            Vector3 relativePosition = transform.InverseTransformPoint(new Vector3(WaypointCam.waypoints[currentWaypoint].position.x, WaypointCam.waypoints[currentWaypoint].position.y, WaypointCam.waypoints[currentWaypoint].position.z));
-            Vector3 waypoint = new Vector3(WaypointCam.waypoints[currentWaypoint].position.x, WaypointCam.waypoints[currentWaypoint].position.y, WaypointCam.waypoints[currentWaypoint].position.z);
+            Vector3 relativePosition = transform.InverseTransformPoint(WaypointCam.waypoints[currentWaypoint].position);
+            Vector3 waypoint = WaypointCam.waypoints[currentWaypoint].position;
                    
             //Rotate
             Quaternion rotation = Quaternion.LookRotation(waypoint - transform.position);

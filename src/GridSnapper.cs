@@ -67,36 +67,35 @@ public class GridSnapper : MonoBehaviour {
                     // and 5 children, x must be above -400.
                     if (this.transform.localPosition.x > (cellWidth * -(cellCount - 1)))
                     {
-                        float tempCellWidth = cellWidth;
                         // This is the distance past the last cell boundary as a positive number:
                         // -250 % 100 is -50, and times -1 that gives 50.
-                        float tempPos = this.transform.localPosition.x % tempCellWidth * -1;
-                        float posElseTo = 0;
+                        float distancePastBoundary = this.transform.localPosition.x % cellWidth * -1;
+                        float snapOffset = 0;
 
                         // More than half a cell past the boundary snaps one cell further left:
-                        // -280 gives tempPos 80, posElseTo -20 and a target of -300.
-                        if (tempPos > tempCellWidth / 2)
+                        // -280 gives distancePastBoundary 80, snapOffset -20 and a target of -300.
+                        if (distancePastBoundary > cellWidth / 2)
                         {                                                                               
-                            posElseTo = (tempCellWidth - tempPos) * -1;                                                                                    
+                            snapOffset = (cellWidth - distancePastBoundary) * -1;                                                                                    
 
-                            springTarget = this.transform.localPosition.x + posElseTo;
+                            springTarget = this.transform.localPosition.x + snapOffset;
                                 spring.target.x = springTarget;
                                 spring.ignoreTimeScale = true;
                                 spring.enabled = true;
-                            Debug.Log("POS TO: " + posElseTo + " " + cellWidth);
+                            Debug.Log("POS TO: " + snapOffset + " " + cellWidth);
                             Debug.Log("TESTPOS: " + this.transform.localPosition.x + " " + cellWidth * -cellCount);
                         }
                         else
                         {                                                                                
-                            // Otherwise the grid snaps back right: -230 gives tempPos 30 and a
-                            // target of -200.
-                            posElseTo = tempPos;
+                            // Otherwise the grid snaps back right: -230 gives distancePastBoundary
+                            // 30 and a target of -200.
+                            snapOffset = distancePastBoundary;
 
-                            springTarget = this.transform.localPosition.x + posElseTo;
+                            springTarget = this.transform.localPosition.x + snapOffset;
                                 spring.target.x = springTarget;
                                 spring.ignoreTimeScale = true;
                                 spring.enabled = true;
-                            Debug.Log("POS TO2: " + posElseTo + " " + cellWidth + " " + this.transform.localPosition.x);
+                            Debug.Log("POS TO2: " + snapOffset + " " + cellWidth + " " + this.transform.localPosition.x);
                             Debug.Log("TESTPOS2: " + this.transform.localPosition.x + " " + cellWidth * -cellCount);
                         }
                     }

@@ -493,8 +493,7 @@ public class GuiManager : MonoBehaviour
   
   public void StartLevelPreloader(int stageNr, int levelNr)
   {
-    Google googleAnalytics = Instance.googleAnalytics;
-    googleAnalytics.logEvent("twm13", "twm13", "level_click", "stage_" + stageNr + "_lvl_" + levelNr);
+    Instance.googleAnalytics.logEvent("twm13", "twm13", "level_click", "stage_" + stageNr + "_lvl_" + levelNr);
   
     LevelManager.Instance.ActivateLevel(stageNr, levelNr, false, false);
   }

@@ -513,10 +513,9 @@ public class SectionOptions : MonoBehaviour
 	{
 		int min = (int)(time / 60);
 		int sec = ((int)time % 60);
-		int msec = (int)Mathf.Round(((float)time - Mathf.Floor(time)) * 100);
-		int mmsec = msec;
+		int msec = (int)Mathf.Round((time - Mathf.Floor(time)) * 100);
 
-		return string.Empty + ((min > 9) ? "" + min : "0" + min) + ":" + ((sec > 9) ? "" + sec : "0" + sec) + ":" + ((mmsec > 9) ? "" + mmsec: "0" + mmsec);
+		return string.Empty + ((min > 9) ? "" + min : "0" + min) + ":" + ((sec > 9) ? "" + sec : "0" + sec) + ":" + ((msec > 9) ? "" + msec: "0" + msec);
 	}
 
 	private void OnButtonNewRegistration()
