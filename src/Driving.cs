@@ -258,10 +258,10 @@ public class Driving : MonoBehaviour {
 		}
 
 		if(!this.isEnemy){
-			Transform tra = transform.parent.FindChild("gui_root/camera/anchor/gui_panel/speed_accelerator_anchor");
+			Transform speedAcceleratorAnchor = transform.parent.FindChild("gui_root/camera/anchor/gui_panel/speed_accelerator_anchor");
 			
-			if(tra != null){
-				this.speedAccelerator = tra.GetComponent<SpeedAccelerator>();
+			if(speedAcceleratorAnchor != null){
+				this.speedAccelerator = speedAcceleratorAnchor.GetComponent<SpeedAccelerator>();
 			}
 		}
 		

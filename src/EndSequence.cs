@@ -205,13 +205,13 @@ public class EndSequence : MonoBehaviour
 
 	private int CalculateBonuslevelPoints()
 	{
-		int[] bonusLevelTimes_Stage_ = { 120, 120, 100, 80 };
-		int[] bonusMaxPoints_Stage_ = { 3050, 2420, 1500, 2050 };
-		int[] bonuslevelPointFactor_Stage_ = { 10, 10, 15, 20 };
+		int[] bonusLevelTimesPerStage = { 120, 120, 100, 80 };
+		int[] bonusMaxPointsPerStage = { 3050, 2420, 1500, 2050 };
+		int[] bonuslevelPointFactorPerStage = { 10, 10, 15, 20 };
 		
-		maxBonusLevelTimeSec = new List<int>(bonusLevelTimes_Stage_);
-		maxBonustimePoints = new List<int>(bonusMaxPoints_Stage_);
-		bonuslevelPointFactor = new List<int>(bonuslevelPointFactor_Stage_);
+		maxBonusLevelTimeSec = new List<int>(bonusLevelTimesPerStage);
+		maxBonustimePoints = new List<int>(bonusMaxPointsPerStage);
+		bonuslevelPointFactor = new List<int>(bonuslevelPointFactorPerStage);
 		
 		
 		

@@ -52,9 +52,9 @@ public class LevelManagerTestscene : MonoBehaviour {
 	void Awake (){
         EndSequence.startedFromLevelScene = true;
         // The camera is optional: when there is no child named camera, loadingScreen stays null.
-        Transform tempLoadingScr = this.transform.FindChild("camera");
-        if (tempLoadingScr != null) {
-            loadingScreen = tempLoadingScr.GetComponent<Camera>();
+        Transform loadingScreenTransform = this.transform.FindChild("camera");
+        if (loadingScreenTransform != null) {
+            loadingScreen = loadingScreenTransform.GetComponent<Camera>();
         }
         ActivateLevel ();
 	}

@@ -582,19 +582,19 @@ public class SectionOptions : MonoBehaviour
 		this.labelTopHalloffamePoints.text = LocaCodes.Get(LocaCodes.HALLOFFAME_TOP_POINTS);
 
 		string[] ranks = rawHighscores.Split('&')[0].Split('#');
-		List<string> uriList = new List<string>(ranks);
+		List<string> rankFields = new List<string>(ranks);
 		List<string> dataList = new List<string>();
 
 		int count = 0;
-		foreach(string check in uriList)
+		foreach(string rankField in rankFields)
 		{
 			switch(count)
 			{
 				case 0:
-					dataList.Add(check);
+					dataList.Add(rankField);
 					break;
 				case 1:
-					dataList[dataList.Count - 1] += "#" + check;
+					dataList[dataList.Count - 1] += "#" + rankField;
 					break;
 				case 2:
 					count = -1;
