@@ -752,7 +752,7 @@ public class Driving : MonoBehaviour {
 		this.gearSound();
 		
 		if(this.brakingLights != null){
-			this.brakingLights.SetActive(accellerationInputValue<0f && LevelManager.SelectedStageNr == 3);
+			this.brakingLights.SetActive(accellerationInputValue<0f && LevelManager.SelectedStageNr == nightlevelStage);
 		}
 		
 		if((-this.currentSpeed >= (maxSpeedPlayer + 40f))){

@@ -529,7 +529,7 @@ public class EndSequence : MonoBehaviour
 			GOActivator.SetActiveRecursively(buttonLevelNext.gameObject, false);
 		}
 		
-		if(LevelManager.SelectedLevelNr == 3)
+		if(LevelManager.SelectedLevelNr == levelsToFinishStage)
 		{
 			if(PlayerPrefs.GetInt(UserDataSynchronizer.playerPrefNameMedalReached.Replace("%1", LevelManager.SelectedStageNr.ToString())) != 1)
 			{

@@ -219,17 +219,17 @@ public class SectionLevelSelection : MonoBehaviour
                     Debug.Log("BONUS MEDAL REACHED: "+bonusMedalReached);
                     if (bonusMedalReached != 0)
                     {
-                        if (bonusMedalReached == 1)
+                        if (bonusMedalReached == (int)CareerMedal.Gold)
                         {
                             GOActivator.SetActiveRecursively(textureBonusMedal.gameObject, true);
                             textureBonusMedal.GetComponent<UITexture>().material.mainTexture = (careerButtonTextures[stageNr][TextureLoader.CareerButtonParts.TrophyBonusGold] == null ? null : careerButtonTextures[stageNr][TextureLoader.CareerButtonParts.TrophyBonusGold]);
                         }
-                        else if (bonusMedalReached == 2)
+                        else if (bonusMedalReached == (int)CareerMedal.Silver)
                         {
                             GOActivator.SetActiveRecursively(textureBonusMedal.gameObject, true);
                             textureBonusMedal.GetComponent<UITexture>().material.mainTexture = (careerButtonTextures[stageNr][TextureLoader.CareerButtonParts.TrophyBonusSilver] == null ? null : careerButtonTextures[stageNr][TextureLoader.CareerButtonParts.TrophyBonusSilver]);
                         }
-                        else if (bonusMedalReached == 3)
+                        else if (bonusMedalReached == (int)CareerMedal.Bronze)
                         {
                             GOActivator.SetActiveRecursively(textureBonusMedal.gameObject, true);
                             textureBonusMedal.GetComponent<UITexture>().material.mainTexture = (careerButtonTextures[stageNr][TextureLoader.CareerButtonParts.TrophyBonusBronze] == null ? null : careerButtonTextures[stageNr][TextureLoader.CareerButtonParts.TrophyBonusBronze]);
