@@ -7,7 +7,7 @@ public class MinimapPositioner : MonoBehaviour {
 
     void Awake() 
 	{
-		float resizeRatio = ((float)Screen.width / (float)Screen.height);
+		float resizeRatio = ((float)Screen.width / Screen.height);
 		float calculatedPosition = resizeRatio - zeroPositionRatio;
 		
 		transform.localPosition = new Vector3(calculatedPosition * positioningValue * 100, transform.localPosition.y, transform.localPosition.z);

@@ -8,7 +8,7 @@ using StandIn;
 using UnityEngine;
 using Object = UnityEngine.Object;
 
-/// <summary>The game's scenes as far as a job looks them up, and its shared state reset.</summary>
+/// <summary>The game's scenes as far as its scripts look them up, and its shared state reset.</summary>
 public abstract class GameTest : EngineTest
 {
     static string serverAddress;
